@@ -35,7 +35,7 @@ namespace UV518
                 }                
                 for (int i = 0; i < 16; i++)
                 {
-                    bufdtmf[i] = bufAll[36192 + i];
+                    bufdtmf[i] = bufAll[0xee0 + i];
                 }
             }
             else

@@ -1,0 +1,3 @@
+namespace UV518.Properties
+{
+}
