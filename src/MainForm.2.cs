@@ -510,6 +510,62 @@ namespace UV518
 
         }
 
+        // A hidden editor hands its value to the cell of the row it was opened on, when the value passes its check.
+        private void Editor_VisibleChanged(object sender, EventArgs e)
+        {
+            Control c = (Control)sender;
+            int row = editRow;
+            if (c.Visible || row < 0) return;
+            editRow = -1;
+            int col = (int)c.Tag;
+            string s = c.Text;
+            ListViewItem item = listChannel.Items[row];
+            if (col == 2)
+            {
+                if (s == "")
+                {
+                    ClearRow(row);
+                    ClearSingleCH(row);
+                    return;
+                }
+                if (!CheckRxFreq(s)) return;
+                if (item.SubItems[2].Text == "")
+                {
+                    item.SubItems[3].Text = None[Language];
+                    item.SubItems[4].Text = FreqToList(s);
+                    item.SubItems[5].Text = None[Language];
+                    item.SubItems[6].Text = cboxPower.Items[0].ToString();
+                    item.SubItems[7].Text = cboxTxLimit.Items[0].ToString();
+                    item.SubItems[8].Text = cboxBand.Items[0].ToString();
+                    item.SubItems[9].Text = cboxScan.Items[1].ToString();
+                    item.SubItems[10].Text = cboxHopping.Items[0].ToString();
+                    item.SubItems[11].Text = cboxDcsInput.Items[0].ToString();
+                    item.SubItems[12].Text = "0";
+                    item.SubItems[13].Text = "0";
+                    item.SubItems[14].Text = "";
+                }
+                item.SubItems[2].Text = FreqToList(s);
+            }
+            else if (col == 4)
+            {
+                if (!CheckTxFreq(s, item.SubItems[2].Text)) return;
+                item.SubItems[4].Text = FreqToList(s);
+            }
+            else if (col == 3 || col == 5)
+            {
+                if (s == "" || !CheckSubaudio(s)) return;
+                item.SubItems[col].Text = SubaudioToList(s);
+            }
+            else if (col == 12)
+            {
+                int code;
+                if (!int.TryParse(s, out code) || code < 0 || code > 0xffffff) return;
+                item.SubItems[12].Text = code.ToString();
+            }
+            else item.SubItems[col].Text = s;
+            SaveSingle(row);
+        }
+
         public void ClearRow(int channo)
         {
             for (int i = 2; i < 15; i++)
@@ -841,6 +897,7 @@ namespace UV518
             }
             PositionControl();
             int chno = Channelno - 1;
+            editRow = chno;
 
             if ((listChannel.Items[chno].SubItems[2].Text == "") || (e.X <= 180 && e.X > 80))
             {

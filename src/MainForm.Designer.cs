@@ -189,17 +189,19 @@ namespace UV518
             listChannel.MultiSelect = false;
             listChannel.SmallImageList = new ImageList(components);
             listChannel.SmallImageList.ImageSize = new Size(1, 23);
+            // Mono makes the header as high as the font plus 5 px; this font puts the first row 24 px down as on Windows.
+            if (Type.GetType("Mono.Runtime") != null) listChannel.Font = new Font(listChannel.Font.FontFamily, 11.75f);
             int[] widths = { 21, 60, 100, 80, 100, 80, 60, 80, 60, 60, 60, 80, 100, 60, 120 };
             string[] headCN = "|信道|接收频率|接收亚音|发射频率|发射亚音|功率|忙锁|带宽|扫描|加密|DCS类型|加密码|扰频|信道名称".Split('|');
             string[] headEN = "|CH|RX Freq|RX CTC/DCS|TX Freq|TX CTC/DCS|Power|Busy lock|Band|Scan|Encrypt|DCS type|Code|Scramble|Name".Split('|');
             for (int i = 0, x = 0; i < 15; x += widths[i], i++)
             {
                 listChannel.Columns.Add("", widths[i]);
-                Put(P_CH_CN, new Label(), x + 2, 4, widths[i] - 4, 18).Text = headCN[i];
-                Put(P_CH_EN, new Label(), x + 2, 4, widths[i] - 4, 18).Text = headEN[i];
+                Put(P_CH_CN, new Label(), x + 2, 5, widths[i] - 4, 18).Text = headCN[i];
+                Put(P_CH_EN, new Label(), x + 2, 5, widths[i] - 4, 18).Text = headEN[i];
             }
-            Put(tabPage1, P_CH_CN, 5, 5, 1140, 22).Visible = false;
-            Put(tabPage1, P_CH_EN, 5, 5, 1140, 22);
+            Put(tabPage1, P_CH_CN, 5, 5, 1140, 24).Visible = false;
+            Put(tabPage1, P_CH_EN, 5, 5, 1140, 24);
             Put(tabPage1, listChannel, 3, 3, 1144, 560);
             listChannel.MouseUp += listChannel_MouseUp;
             listChannel.MouseDown += listChannel_MouseDown;
@@ -230,10 +232,17 @@ namespace UV518
             cboxScramble = Cbox(Nums(null, 0, 8, ""));
             Control[] editors = { txtRxFreq, cboxRxSub, txtTxFreq, cboxTxSub, cboxPower, cboxTxLimit, cboxBand, cboxScan,
                 cboxHopping, cboxDcsInput, txtDcsCode, cboxScramble, textCHName };
-            foreach (Control c in editors)
+            // Mono draws a ListView's own item area over its ordinary children; the children it adds itself stay on top.
+            System.Reflection.MethodInfo addImplicit = typeof(Control.ControlCollection).GetMethod("AddImplicit",
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            for (int i = 0; i < editors.Length; i++)
             {
-                c.Visible = false;
-                listChannel.Controls.Add(c);
+                editors[i].Visible = false;
+                editors[i].Tag = 2 + i;
+                editors[i].Font = Font;
+                editors[i].VisibleChanged += Editor_VisibleChanged;
+                if (addImplicit != null) addImplicit.Invoke(listChannel.Controls, new object[] { editors[i] });
+                else listChannel.Controls.Add(editors[i]);
             }
 
             // Basic settings 1

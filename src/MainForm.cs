@@ -17,6 +17,7 @@ namespace UV518
         public bool flg_TXTChange = false;
         public bool flg_ChangePW = false;
         public bool flg_PortMode = true;
+        private int editRow = -1;
         public int Language = 1;
         public string[] None = { "无", "None" };
         public string[] On_Off = { "无", "开", "None", "On" };
@@ -407,7 +408,7 @@ namespace UV518
             for (i = 0; i < 10; i++)
                 bufAll[0x1000 + ch * 32 + 22 + i] = 0x20;
 
-            for (i = 0; i < listChannel.Items[ch].SubItems[14].Text.Length; i++)
+            for (i = 0; i < listChannel.Items[ch].SubItems[14].Text.Length && j < 10; i++)
             {
                 if (listChannel.Items[ch].SubItems[14].Text[i] > 126 ||
                     listChannel.Items[ch].SubItems[14].Text[i] < 32)
