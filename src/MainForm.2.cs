@@ -846,6 +846,23 @@ namespace UV518
             mbtnWrite_Click(sender, e);
         }
 
+        private void tbtnMode_Click(object sender, EventArgs e)
+        {
+            flg_PortMode = !flg_PortMode;
+            if (flg_PortMode) Comm.BaudRate = 57600;
+            else Comm.BaudRate = 9600;
+            if (Language == 0)
+            {
+                if (flg_PortMode) tbtnMode.Text = "正常模式";
+                else tbtnMode.Text = "低速模式";
+            }
+            else
+            {
+                if (flg_PortMode) tbtnMode.Text = "Normal mode";
+                else tbtnMode.Text = "Low speed mode";
+            }
+        }
+
         private void mbtnPort_Click(object sender, EventArgs e)
         {
             HideControl();

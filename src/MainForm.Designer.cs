@@ -145,7 +145,7 @@ namespace UV518
             tbtnWrite = new ToolStripButton("Write", null, tbtnWrite_Click);
             tbtnPort = new ToolStripButton("Port", null, tbtnPort_Click);
             tbtnAbout = new ToolStripButton("About", null, tbtnAbout_Click);
-            tbtnMode = new ToolStripButton("Normal mode", null);
+            tbtnMode = new ToolStripButton("Normal mode", null, tbtnMode_Click);
             toolStrip = new ToolStrip();
             toolStrip.Items.AddRange(new ToolStripItem[] { tbtnNew, tbtnOpen, tbtnSave, new ToolStripSeparator(), tbtnRead,
                 tbtnWrite, tbtnPort, tbtnMode, new ToolStripSeparator(), tbtnAbout });
