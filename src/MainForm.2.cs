@@ -620,6 +620,17 @@ namespace UV518
             }
         }
 
+        private void txtDTMF_TextChanged(object sender, EventArgs e)
+        {
+            TextBox box = (TextBox)sender;
+            int slot = 36208 + 16 * (int)box.Tag;
+            for (int i = 0; i < 15; i++)
+            {
+                if (i < box.Text.Length) bufAll[slot + i] = (byte)box.Text[i];
+                else bufAll[slot + i] = 0xff;
+            }
+        }
+
         private void chboxPwChange_CheckedChanged(object sender, EventArgs e)
         {
             txtNew.Text = "";

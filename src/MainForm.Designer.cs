@@ -326,6 +326,14 @@ namespace UV518
                 cboxSendSelect = Cbox(Nums(null, 1, 16, "")), cboxDTMFDis = Cbox(offOn), numDTMFGain = Num(0, 127),
                 numDecodeTH = Num(0, 63), cboxSendDuration = Cbox(Nums(null, 1, 10, "0ms")));
 
+            TextBox[] codes = { txtDTMF1, txtDTMF2, txtDTMF3, txtDTMF4, txtDTMF5, txtDTMF6, txtDTMF7, txtDTMF8, txtDTMF9,
+                txtDTMF10, txtDTMF11, txtDTMF12, txtDTMF13, txtDTMF14, txtDTMF15, txtDTMF16, txtKill, txtStun, txtWakeup };
+            for (int i = 0; i < codes.Length; i++)
+            {
+                codes[i].Tag = i;
+                codes[i].TextChanged += txtDTMF_TextChanged;
+            }
+
             // Radio; the LW, MW and SW areas stay hidden.
             GrpRadio = Put(tabPage5, new GroupBox(), 10, 10, 600, 160);
             GrpRadio.Text = "Radio settings";

@@ -307,9 +307,9 @@ namespace UV518
             if (cboxAMFM.SelectedIndex == 0) bufAll[0x42] = 0;
             else bufAll[0x42] = 1;
             bufAll[0x42] <<= 7;
-            bufAll[0x40] += (byte)(cboxAMFM.SelectedIndex << 4);
+            bufAll[0x42] += (byte)(cboxAMFM.SelectedIndex << 4);
 
-            bufAll[0x40] += (byte)(cboxRadioMode.SelectedIndex << 2);
+            bufAll[0x42] += (byte)(cboxRadioMode.SelectedIndex << 2);
             // GPS波特率
             tmpcode = (int)numGPSBaudrate.Value;
             // The baud rate is stored as 4 little-endian bytes. Example: 9600 is written as 80 25
