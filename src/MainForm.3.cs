@@ -445,6 +445,397 @@ namespace UV518
             }
         }
 
+
+        private void mbtnEN_Click(object sender, EventArgs e)
+        {
+            Language = 1;
+            
+            SaveRenewWaysToRegistry(LanguageKey, Language.ToString());
+
+            this.Text = "Two-way radio programming tool";
+            mbtnFile.Text = "File(F)";
+            mbtnNew.Text = "New";
+            mbtnOpen.Text = "Open";
+            mbtnSave.Text = "Save";
+            mbtnExit.Text = "Exit";
+            mbtnProgram.Text = "Program(P)";
+            mbtnRead.Text = "Read";
+            mbtnWrite.Text = "Write";
+            mbtnPort.Text = "Port";         
+            mbtnLanguage.Text = "Language(L)";
+            mbtnHelp.Text = "Help";
+            mbtnAbout.Text = "About";
+            tbtnNew.Text = "New";
+            tbtnOpen.Text = "Open";
+            tbtnSave.Text = "Save";
+            tbtnRead.Text = "Read";
+            tbtnWrite.Text = "Write";
+            tbtnPort.Text = "Port";
+            tbtnAbout.Text = "About";
+            labFCC.Text = "Certification mode:";
+            labPort.Text = "Port:";
+            if (flg_PortMode  == true) tbtnMode.Text = "Normal mode";
+            else tbtnMode.Text = "Low speed mode";
+                      
+            GrpPassword.Text = "ID and password";
+            GrpStartSet.Text = "Start-up settings";
+            GrpPicture.Text = "Boot picture edit";
+            GrpTXAllow.Text = "Release TX limit";
+            GrpBasic.Text = "Basic settings";
+            GrpRadio.Text = "Radio settings";
+            GrpRadioSet.Text = "Settings";
+
+            tabPage1.Text = "Channel";
+            tabPage2.Text = "Basic settings 1";
+            tabPage3.Text = "Basic settings 2";
+            tabPage4.Text = "DTMF";
+            tabPage5.Text = "Radio settings";
+            BtnOpenPIC.Text = "Import";
+            BtnWritePIC.Text = "Write";
+
+            P_PW_CN.Visible = false;
+            P_START_CN.Visible = false;
+            P_BASIC_CN.Visible = false;
+            P_CH_CN.Visible = false;
+
+            P_PW_EN.Visible = true;
+            P_START_EN.Visible = true;
+            P_BASIC_EN.Visible = true;
+            P_CH_EN.Visible = true;
+
+            P_DTMF_CN.Visible = false;
+            P_DTMF_EN.Visible = true;
+
+            P_RADIO_1_CN.Visible = false;
+            P_RADIO_1_EN.Visible = true;
+
+            P_FM_CN.Visible = false;
+            P_FM_EN.Visible = true;
+
+            P_LW_CN.Visible = false;
+            P_LW_EN.Visible = false;
+            P_MW_CN.Visible = false;
+            P_MW_EN.Visible = false;
+            P_SW_CN.Visible = false;
+            P_SW_EN.Visible = false;
+
+            int tempindex = 0;
+            tempindex = cboxTestMode.SelectedIndex;
+            cboxTestMode.Items[0] = "Off";
+            cboxTestMode.Items[1] = "On";
+            cboxTestMode.SelectedIndex = tempindex;
+    
+            tempindex = cboxVoice.SelectedIndex;
+            cboxVoice.Items[0] = "Off";
+            cboxVoice.Items[1] = "On";
+            cboxVoice.SelectedIndex = tempindex;
+
+            tempindex = cboxBeep.SelectedIndex;
+            cboxBeep.Items[0] = "Off";
+            cboxBeep.Items[1] = "On";
+            cboxBeep.SelectedIndex = tempindex;
+
+            tempindex = cboxRoger.SelectedIndex;
+            cboxRoger.Items[0] = "Off";
+            cboxRoger.Items[1] = "Roger 1";
+            cboxRoger.Items[2] = "Roger 2";
+            cboxRoger.Items[3] = "Send ID";
+            cboxRoger.Items[4] = "Send GPS";
+            cboxRoger.SelectedIndex = tempindex;
+
+            tempindex = cboxCHName.SelectedIndex;
+            cboxCHName.Items[0] = "CH number";
+            cboxCHName.Items[1] = "CH name";
+            cboxCHName.SelectedIndex = tempindex;
+
+            tempindex = cboxTXPRI.SelectedIndex;
+            cboxTXPRI.Items[0] = "Edit";
+            cboxTXPRI.Items[1] = "Busy";
+            cboxTXPRI.SelectedIndex = tempindex;
+
+            tempindex = cboxTail.SelectedIndex;
+            cboxTail.Items[0] = "Off";
+            cboxTail.Items[1] = "On";
+            cboxTail.SelectedIndex = tempindex;
+
+            tempindex = cboxAPOOnOff.SelectedIndex;
+            cboxAPOOnOff.Items[0] = "Off";
+            cboxAPOOnOff.Items[1] = "On";
+            cboxAPOOnOff.SelectedIndex = tempindex;
+
+            tempindex = cboxNOAA.SelectedIndex;
+            cboxNOAA.Items[0] = "Off";
+            cboxNOAA.Items[1] = "On";
+            cboxNOAA.SelectedIndex = tempindex;
+
+            tempindex = cboxRXRecord.SelectedIndex;
+            cboxRXRecord.Items[0] = "Off";
+            cboxRXRecord.Items[1] = "On";
+            cboxRXRecord.SelectedIndex = tempindex;
+
+            tempindex = cboxTXRecord.SelectedIndex;
+            cboxTXRecord.Items[0] = "Off";
+            cboxTXRecord.Items[1] = "On";
+            cboxTXRecord.SelectedIndex = tempindex;
+
+            tempindex = cboxLight.SelectedIndex;
+            cboxLight.Items[0] = "Off";
+            cboxLight.SelectedIndex = tempindex;
+
+            tempindex = cboxTOT.SelectedIndex;
+            cboxTOT.Items[0] = "Off";
+            cboxTOT.SelectedIndex = tempindex;
+
+            tempindex = cboxTLock.SelectedIndex;
+            cboxTLock.Items[0] = "Off";
+            cboxTLock.SelectedIndex = tempindex;
+
+            tempindex = cboxLock.SelectedIndex;
+            cboxLock.Items[0] = "Off";
+            cboxLock.Items[1] = "On";
+            cboxLock.SelectedIndex = tempindex;
+
+            tempindex = cboxVOX.SelectedIndex;
+            cboxVOX.Items[0] = "Off";
+            cboxVOX.Items[1] = "On";
+            cboxVOX.SelectedIndex = tempindex;
+
+            tempindex = cboxScanDIR.SelectedIndex;
+            cboxScanDIR.Items[0] = "Up";
+            cboxScanDIR.Items[1] = "Down";
+            cboxScanDIR.SelectedIndex = tempindex;
+
+            tempindex = cboxScanMode.SelectedIndex;
+            cboxScanMode.Items[0] = "Time mode";
+            cboxScanMode.Items[1] = "Carrier mode";
+            cboxScanMode.Items[2] = "Search mode";
+            cboxScanMode.SelectedIndex = tempindex;
+
+            tempindex = cboxScanCH.SelectedIndex;
+            cboxScanCH.Items[0] = "Return to start CH";
+            cboxScanCH.Items[1] = "Stay on current CH";
+            cboxScanCH.SelectedIndex = tempindex;
+
+            tempindex = cboxDualStandby.SelectedIndex;
+            cboxDualStandby.Items[0] = "Off";
+            cboxDualStandby.Items[1] = "On";
+            cboxDualStandby.SelectedIndex = tempindex;
+
+            tempindex = cboxDualDisplay.SelectedIndex;
+            cboxDualDisplay.Items[0] = "Off";
+            cboxDualDisplay.Items[1] = "On";
+            cboxDualDisplay.SelectedIndex = tempindex;
+
+            tempindex = cboxModeA.SelectedIndex;
+            cboxModeA.Items[0] = "CH mode";
+            cboxModeA.Items[1] = "Freq mode";
+            cboxModeA.SelectedIndex = tempindex;
+
+            tempindex = cboxModeB.SelectedIndex;
+            cboxModeB.Items[0] = "CH mode";
+            cboxModeB.Items[1] = "Freq mode";
+            cboxModeB.SelectedIndex = tempindex;
+
+            tempindex = cboxTR.SelectedIndex;
+            cboxTR.Items[0] = "Off";
+            cboxTR.Items[1] = "Off-net";
+            cboxTR.Items[2] = "Reverse";
+            cboxTR.SelectedIndex = tempindex;
+
+            tempindex = cboxBluetooth.SelectedIndex;
+            cboxBluetooth.Items[0] = "Off";
+            cboxBluetooth.Items[1] = "On";
+            cboxBluetooth.SelectedIndex = tempindex;
+
+            tempindex = cboxGPS.SelectedIndex;
+            cboxGPS.Items[0] = "Off";
+            cboxGPS.Items[1] = "On";
+            cboxGPS.SelectedIndex = tempindex;
+
+            tempindex = cboxNR.SelectedIndex;
+            cboxNR.Items[0] = "Off";
+            cboxNR.Items[1] = "On";
+            cboxNR.SelectedIndex = tempindex;
+
+            tempindex = cboxFS1S.SelectedIndex;
+            cboxFS1S.Items[0] = "Undefined";
+            cboxFS1S.Items[1] = "Monitor";
+            cboxFS1S.Items[2] = "Freq detect";
+            cboxFS1S.Items[3] = "Off-net/Reverse";
+            cboxFS1S.Items[4] = "Quick CH";
+            cboxFS1S.Items[5] = "Local alarm";
+            cboxFS1S.Items[6] = "Remote alarm";
+            cboxFS1S.Items[7] = "Weather";
+            cboxFS1S.Items[8] = "Send tone";
+            cboxFS1S.Items[9] = "Roger tone";
+            cboxFS1S.Items[10] = "GPS";
+            cboxFS1S.Items[11] = "Manual record";
+            cboxFS1S.SelectedIndex = tempindex;
+
+            tempindex = cboxFS1L.SelectedIndex;
+            cboxFS1L.Items[0] = "Undefined";
+            cboxFS1L.Items[1] = "Monitor";
+            cboxFS1L.Items[2] = "Freq detect";
+            cboxFS1L.Items[3] = "Off-net/Reverse";
+            cboxFS1L.Items[4] = "Quick CH";
+            cboxFS1L.Items[5] = "Local alarm";
+            cboxFS1L.Items[6] = "Remote alarm";
+            cboxFS1L.Items[7] = "Weather";
+            cboxFS1L.Items[8] = "Send tone";
+            cboxFS1L.Items[9] = "Roger tone";
+            cboxFS1L.Items[10] = "GPS";
+            cboxFS1L.Items[11] = "Manual record";
+            cboxFS1L.SelectedIndex = tempindex;
+
+            tempindex = cboxFS2S.SelectedIndex;
+            cboxFS2S.Items[0] = "Undefined";
+            cboxFS2S.Items[1] = "Monitor";
+            cboxFS2S.Items[2] = "Freq detect";
+            cboxFS2S.Items[3] = "Off-net/Reverse";
+            cboxFS2S.Items[4] = "Quick CH";
+            cboxFS2S.Items[5] = "Local alarm";
+            cboxFS2S.Items[6] = "Remote alarm";
+            cboxFS2S.Items[7] = "Weather";
+            cboxFS2S.Items[8] = "Send tone";
+            cboxFS2S.Items[9] = "Roger tone";
+            cboxFS2S.Items[10] = "GPS";
+            cboxFS2S.Items[11] = "Manual record";
+            cboxFS2S.SelectedIndex = tempindex;
+
+            tempindex = cboxFS2L.SelectedIndex;
+            cboxFS2L.Items[0] = "Undefined";
+            cboxFS2L.Items[1] = "Monitor";
+            cboxFS2L.Items[2] = "Freq detect";
+            cboxFS2L.Items[3] = "Off-net/Reverse";
+            cboxFS2L.Items[4] = "Quick CH";
+            cboxFS2L.Items[5] = "Local alarm";
+            cboxFS2L.Items[6] = "Remote alarm";
+            cboxFS2L.Items[7] = "Weather";
+            cboxFS2L.Items[8] = "Send tone";
+            cboxFS2L.Items[9] = "Roger tone";
+            cboxFS2L.Items[10] = "GPS";
+            cboxFS2L.Items[11] = "Manual record";
+            cboxFS2L.SelectedIndex = tempindex;
+
+            tempindex = cboxFS3S.SelectedIndex;
+            cboxFS3S.Items[0] = "Undefined";
+            cboxFS3S.Items[1] = "Monitor";
+            cboxFS3S.Items[2] = "Freq detect";
+            cboxFS3S.Items[3] = "Off-net/Reverse";
+            cboxFS3S.Items[4] = "Quick CH";
+            cboxFS3S.Items[5] = "Local alarm";
+            cboxFS3S.Items[6] = "Remote alarm";
+            cboxFS3S.Items[7] = "Weather";
+            cboxFS3S.Items[8] = "Send tone";
+            cboxFS3S.Items[9] = "Roger tone";
+            cboxFS3S.Items[10] = "GPS";
+            cboxFS3S.Items[11] = "Manual record";
+            cboxFS3S.SelectedIndex = tempindex;
+
+            tempindex = cboxFS3L.SelectedIndex;
+            cboxFS3L.Items[0] = "Undefined";
+            cboxFS3L.Items[1] = "Monitor";
+            cboxFS3L.Items[2] = "Freq detect";
+            cboxFS3L.Items[3] = "Off-net/Reverse";
+            cboxFS3L.Items[4] = "Quick CH";
+            cboxFS3L.Items[5] = "Local alarm";
+            cboxFS3L.Items[6] = "Remote alarm";
+            cboxFS3L.Items[7] = "Weather";
+            cboxFS3L.Items[8] = "Send tone";
+            cboxFS3L.Items[9] = "Roger tone";
+            cboxFS3L.Items[10] = "GPS";
+            cboxFS3L.Items[11] = "Manual record";
+            cboxFS3L.SelectedIndex = tempindex;
+
+            tempindex = cboxSendMode.SelectedIndex;
+            cboxSendMode.Items[0] = "Off";
+            cboxSendMode.Items[1] = "TX begin";
+            cboxSendMode.Items[2] = "TX end";
+            cboxSendMode.Items[3] = "Begin and end";
+            cboxSendMode.SelectedIndex = tempindex;
+
+            tempindex = cboxDTMFDis.SelectedIndex;
+            cboxDTMFDis.Items[0] = "Off";
+            cboxDTMFDis.Items[1] = "On";
+            cboxDTMFDis.SelectedIndex = tempindex;
+
+            tempindex = cboxRadioMode.SelectedIndex;
+            cboxRadioMode.Items[0] = "Off";
+            cboxRadioMode.Items[1] = "Standby receive";
+            cboxRadioMode.SelectedIndex = tempindex;
+
+            int tempindex1 = cboxRxSub.SelectedIndex;
+            cboxRxSub.Items[0] = None[Language];
+            cboxRxSub.SelectedIndex = tempindex1;
+            cboxRxSub.Text = cboxRxSub.Items[tempindex1].ToString();
+            tempindex1 = cboxTxSub.SelectedIndex;
+            cboxTxSub.Items[0] = None[Language];
+            cboxTxSub.SelectedIndex = tempindex1;
+            cboxTxSub.Text = cboxTxSub.Items[tempindex1].ToString();
+
+            tempindex1 = cboxPower.SelectedIndex;
+            cboxPower.Items.Clear();
+            cboxPower.Items.Add(PowerItem[Language * 2]);
+            cboxPower.Items.Add(PowerItem[1 + Language * 2]);
+            cboxPower.SelectedIndex = tempindex1;
+
+            tempindex1 = cboxTxLimit.SelectedIndex;
+            cboxTxLimit.Items.Clear();
+            cboxTxLimit.Items.Add(BusyLock[Language * 3]);
+            cboxTxLimit.Items.Add(BusyLock[1 + Language * 3]);
+            cboxTxLimit.Items.Add(BusyLock[2 + Language * 3]);
+            cboxTxLimit.SelectedIndex = tempindex1;
+
+            tempindex1 = cboxBand.SelectedIndex;
+            cboxBand.Items.Clear();
+            cboxBand.Items.Add(BandItem[Language * 2]);
+            cboxBand.Items.Add(BandItem[1 + Language * 2]);
+            cboxBand.SelectedIndex = tempindex1;
+
+            tempindex1 = cboxScan.SelectedIndex;
+            cboxScan.Items.Clear();
+            cboxScan.Items.Add(ScanAdd[Language * 2]);
+            cboxScan.Items.Add(ScanAdd[1 + Language * 2]);
+            cboxScan.SelectedIndex = tempindex1;
+
+            tempindex1 = cboxHopping.SelectedIndex;
+            cboxHopping.Items.Clear();
+            cboxHopping.Items.Add(Encrypt[Language * 4]);
+            cboxHopping.Items.Add(Encrypt[1 + Language * 4]);
+            cboxHopping.Items.Add(Encrypt[2 + Language * 4]);
+            cboxHopping.Items.Add(Encrypt[3 + Language * 4]);
+            cboxHopping.SelectedIndex = tempindex1;
+
+            tempindex1 = cboxDcsInput.SelectedIndex;
+            cboxDcsInput.Items.Clear();
+            cboxDcsInput.Items.Add(DcsStandard[Language * 3]);
+            cboxDcsInput.Items.Add(DcsStandard[1 + Language * 3]);
+            cboxDcsInput.Items.Add(DcsStandard[2 + Language * 3]);
+            cboxDcsInput.SelectedIndex = tempindex1;
+
+            for (int i = 0; i < 1001; i++)
+            {
+                if (listChannel.Items[i].SubItems[3].Text == None[0]) listChannel.Items[i].SubItems[3].Text = None[1];
+                if (listChannel.Items[i].SubItems[5].Text == None[0]) listChannel.Items[i].SubItems[5].Text = None[1];
+                if (listChannel.Items[i].SubItems[6].Text == PowerItem[0]) listChannel.Items[i].SubItems[6].Text = PowerItem[2];
+                if (listChannel.Items[i].SubItems[6].Text == PowerItem[1]) listChannel.Items[i].SubItems[6].Text = PowerItem[3];
+                if (listChannel.Items[i].SubItems[7].Text == BusyLock[0]) listChannel.Items[i].SubItems[7].Text = BusyLock[3];
+                if (listChannel.Items[i].SubItems[7].Text == BusyLock[1]) listChannel.Items[i].SubItems[7].Text = BusyLock[4];
+                if (listChannel.Items[i].SubItems[7].Text == BusyLock[2]) listChannel.Items[i].SubItems[7].Text = BusyLock[5];
+                if (listChannel.Items[i].SubItems[8].Text == BandItem[0]) listChannel.Items[i].SubItems[8].Text = BandItem[2];
+                if (listChannel.Items[i].SubItems[8].Text == BandItem[1]) listChannel.Items[i].SubItems[8].Text = BandItem[3];
+                if (listChannel.Items[i].SubItems[9].Text == ScanAdd[0]) listChannel.Items[i].SubItems[9].Text = ScanAdd[2];
+                if (listChannel.Items[i].SubItems[9].Text == ScanAdd[1]) listChannel.Items[i].SubItems[9].Text = ScanAdd[3];
+                if (listChannel.Items[i].SubItems[10].Text == Encrypt[0]) listChannel.Items[i].SubItems[10].Text = Encrypt[4];
+                if (listChannel.Items[i].SubItems[10].Text == Encrypt[1]) listChannel.Items[i].SubItems[10].Text = Encrypt[5];
+                if (listChannel.Items[i].SubItems[10].Text == Encrypt[2]) listChannel.Items[i].SubItems[10].Text = Encrypt[6];
+                if (listChannel.Items[i].SubItems[10].Text == Encrypt[3]) listChannel.Items[i].SubItems[10].Text = Encrypt[7];
+                if (listChannel.Items[i].SubItems[11].Text == DcsStandard[0]) listChannel.Items[i].SubItems[11].Text = DcsStandard[3];
+                if (listChannel.Items[i].SubItems[11].Text == DcsStandard[1]) listChannel.Items[i].SubItems[11].Text = DcsStandard[4];
+                if (listChannel.Items[i].SubItems[11].Text == DcsStandard[2]) listChannel.Items[i].SubItems[11].Text = DcsStandard[5];
+            }
+        }
+
         #endregion
     }
 }

@@ -128,7 +128,7 @@ namespace UV518
             mbtnWrite = new ToolStripMenuItem("Write", null, mbtnWrite_Click);
             mbtnPort = new ToolStripMenuItem("Port", null, mbtnPort_Click);
             mbtnCN = new ToolStripMenuItem("中文", null, mbtnCN_Click);
-            mbtnEN = new ToolStripMenuItem("English", null);
+            mbtnEN = new ToolStripMenuItem("English", null, mbtnEN_Click);
             mbtnAbout = new ToolStripMenuItem("About", null, mbtnAbout_Click);
             mbtnFile = MenuOf("File(F)", null, mbtnNew, mbtnOpen, mbtnSave, mbtnExit);
             mbtnProgram = MenuOf("Program(P)", null, mbtnRead, mbtnWrite, mbtnPort);
@@ -175,7 +175,7 @@ namespace UV518
             tabPage2 = new TabPage("Basic settings 1");
             tabPage3 = new TabPage("Basic settings 2");
             tabPage4 = new TabPage("DTMF");
-            tabPage5 = new TabPage("Radio");
+            tabPage5 = new TabPage("Radio settings");
             tabControl.TabPages.AddRange(new TabPage[] { tabPage1, tabPage2, tabPage3, tabPage4, tabPage5 });
 
             // Channel list: column edges at 81, 181, 261, 361, 441, 501, 581, 641, 701, 761, 841, 941, 1001, 1121.

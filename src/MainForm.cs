@@ -19,6 +19,7 @@ namespace UV518
         public bool flg_PortMode = true;
         private int editRow = -1;
         public int Language = 1;
+        private const string LanguageKey = "UV2520 Language";
         public string[] None = { "无", "None" };
         public string[] On_Off = { "无", "开", "None", "On" };
         public string[] PowerItem = { "低", "高", "Low", "High" };
@@ -66,6 +67,7 @@ namespace UV518
             }
             listChannel.EndUpdate();
             SetPanel(false);
+            if (ReadFromRegistry(LanguageKey) == "0") mbtnCN_Click(this, EventArgs.Empty);
             timer1.Start();
         }
 
@@ -128,8 +130,8 @@ namespace UV518
             }
         }
         /// <summary>
-        /// True when HKLM\&lt;subKey&gt; has a direct child key whose name equals the value
-        /// exactly, so the comparison is case-sensitive.
+        /// True when HKLM\&lt;subKey&gt; has a direct child key whose name equals the value,
+        /// ignoring case as the registry does.
         /// </summary>
         private bool IsRegeditItemExist(string subKey, string value)
         {
@@ -139,7 +141,7 @@ namespace UV518
             subkeyName = aimdir.GetSubKeyNames();
             foreach (string keyName in subkeyName)
             {
-                if (keyName.Equals(value))
+                if (keyName.Equals(value, StringComparison.OrdinalIgnoreCase))
                 {
                     delSubKey.Close();
                     return true;
