@@ -38,6 +38,7 @@ namespace UV518
         private NumericUpDown numToneFreq, numRangeA, numRangeB, numGPSBaudrate, numX, numY, numQCH1, numQCH2, numQCH3, numQCH4,
             numQCH5, numQCH6, numHour, numMinute, numSecond, numFMFreq, numLWFreq, numMWFreq, numSWFreq, numDTMFGain, numDecodeTH;
         private Button BtnOpenPIC, BtnWritePIC;
+        private PictureBox picBoot;
 
         private const string CTCSS = "67.0 69.3 71.9 74.4 77.0 79.7 82.5 85.4 88.5 91.5 94.8 97.4 100.0 103.5 107.2 110.9 114.8 " +
             "118.8 123.0 127.3 131.8 136.5 141.3 146.2 151.4 156.7 159.8 162.2 165.5 167.9 171.3 173.8 177.3 179.9 183.5 186.2 " +
@@ -275,8 +276,13 @@ namespace UV518
             for (int i = 0; i < 4; i++) Put(GrpTXAllow, bands[i], 10 + i * 90, 30, 85, 22).Text = bandText[i];
             BtnOpenPIC = Put(GrpPicture, new Button(), 10, 160, 90, 28);
             BtnOpenPIC.Text = "Import";
+            BtnOpenPIC.Click += BtnOpenPIC_Click;
             BtnWritePIC = Put(GrpPicture, new Button(), 110, 160, 90, 28);
             BtnWritePIC.Text = "Write";
+            BtnWritePIC.Click += BtnWritePIC_Click;
+            picBoot = Put(GrpPicture, new PictureBox(), 20, 22, 256, 128);
+            picBoot.SizeMode = PictureBoxSizeMode.StretchImage;
+            picBoot.BorderStyle = BorderStyle.FixedSingle;
 
             // Basic settings 2
             GrpBasic = Put(tabPage3, new GroupBox(), 10, 10, 1130, 440);
