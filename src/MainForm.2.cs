@@ -1032,7 +1032,10 @@ namespace UV518
             if (e.KeyChar == 0x0D)
                 txtRxFreq.Visible = false;
             else if (e.KeyChar == 0x20)
+            {
                 txtRxFreq.Text = "";
+                e.Handled = true;
+            }
         }
 
     }

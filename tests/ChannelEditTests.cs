@@ -50,7 +50,10 @@ namespace UV518.Tests
             Assert.Equal("438.50000", item.SubItems[2].Text);
 
             Open(f, 4, 130);
-            rx.Text = "";
+            KeyPressEventArgs space = new KeyPressEventArgs(' ');
+            Call(f, "txtRxFreq_KeyPress", null, space);
+            Assert.True(space.Handled);
+            Assert.Equal("", rx.Text);
             Enter(f);
             Assert.Equal("", item.SubItems[2].Text);
             Assert.Equal("", item.SubItems[6].Text);

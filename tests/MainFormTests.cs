@@ -89,5 +89,16 @@ namespace UV518.Tests
             Assert.Equal((byte)'f', f.bufAll[47]);
             Assert.Equal(0xff, f.bufAll[48]);
         }
+    
+        [Fact]
+        public void PortDialogSetsThePort()
+        {
+            MainForm f = new MainForm();
+            PortForm dlg = new PortForm(f);
+            Get<ComboBox>(dlg, "cboxPort").Text = "/tmp/typed-port";
+            Call(dlg, "btnOK_Click", null, EventArgs.Empty);
+            Assert.Equal("/tmp/typed-port", f.Comm.PortName);
+            Assert.Equal("/tmp/typed-port", f.labPortName.Text);
+        }
     }
 }

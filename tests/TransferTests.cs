@@ -53,6 +53,13 @@ namespace UV518.Tests
                 Assert.Equal(f.bufAll, new ArraySegment<byte>(memory, 0, f.bufAll.Length));
                 Assert.Equal(f.bufNewPassWord, new ArraySegment<byte>(memory, 65536, 12));
                 Assert.Equal(new byte[] { 0xff, 0xff, 0xff, 0xff }, new ArraySegment<byte>(memory, 65548, 4));
+
+                MainForm g = new MainForm();
+                g.Comm.PortName = radio.Port;
+                Assert.Equal("Password Error!", new ReadForm(g).ReadRadio());
+                Get<TextBox>(g, "txtOld").Text = "123456";
+                Assert.Null(new ReadForm(g).ReadRadio());
+                Assert.Equal("439.00000", Get<ListView>(g, "listChannel").Items[3].SubItems[2].Text);
             }
         }
 
