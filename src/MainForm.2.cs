@@ -529,10 +529,11 @@ namespace UV518
                     return;
                 }
                 if (!CheckRxFreq(s)) return;
+                s = FreqToList(s);
                 if (item.SubItems[2].Text == "")
                 {
                     item.SubItems[3].Text = None[Language];
-                    item.SubItems[4].Text = FreqToList(s);
+                    item.SubItems[4].Text = s;
                     item.SubItems[5].Text = None[Language];
                     item.SubItems[6].Text = cboxPower.Items[0].ToString();
                     item.SubItems[7].Text = cboxTxLimit.Items[0].ToString();
@@ -544,7 +545,7 @@ namespace UV518
                     item.SubItems[13].Text = "0";
                     item.SubItems[14].Text = "";
                 }
-                item.SubItems[2].Text = FreqToList(s);
+                item.SubItems[2].Text = s;
             }
             else if (col == 4)
             {
