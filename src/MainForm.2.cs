@@ -554,7 +554,7 @@ namespace UV518
             }
             else if (col == 3 || col == 5)
             {
-                if (s == "" || !CheckSubaudio(s)) return;
+                if (!CheckSubaudio(s)) return;
                 item.SubItems[col].Text = SubaudioToList(s);
             }
             else if (col == 12)

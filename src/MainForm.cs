@@ -722,11 +722,10 @@ namespace UV518
             i = 0;
             for (; i < tmpstr.Length; i++)
             {
-                // Any character that is not a digit rejects the input before Convert.ToInt32 could
-                // throw.
+                // Any character that is not a digit rejects the input before it is parsed.
                 if (tmpstr[i] < '0' || tmpstr[i] > '9') return false;
             }
-            tmp = Convert.ToInt32(tmpstr);
+            if (!int.TryParse(tmpstr, out tmp)) return false;
             // The accepted range is 10000000-56000000, i.e. 100.00000 to 560.00000 MHz, with both
             // ends included.
             if (tmp > 56000000 ||
@@ -768,7 +767,7 @@ namespace UV518
             {
                 if (tmpstr[i] < '0' || tmpstr[i] > '9') return false;
             }
-            tmp = Convert.ToInt32(tmpstr);
+            if (!int.TryParse(tmpstr, out tmp)) return false;
             if (tmp > 56000000||
 
                 tmp < 10000000)
@@ -783,6 +782,7 @@ namespace UV518
             // Accepts "无"/"None", CTCSS text, or DCS in the form D + three octal digits + N or I,
             // e.g. "D023N".
             if (s == "无" || s =="None") return true;
+            if (s.Length == 0) return false;
 
             if (s[0] != 'D')
             {

@@ -48,6 +48,15 @@ namespace UV518.Tests
             rx.Text = "999";
             f.HideControl();
             Assert.Equal("438.50000", item.SubItems[2].Text);
+            Open(f, 4, 130);
+            rx.Text = "123456";
+            f.HideControl();
+            Assert.Equal("438.50000", item.SubItems[2].Text);
+
+            Open(f, 4, 220);
+            Get<ComboBox>(f, "cboxRxSub").Text = "";
+            f.HideControl();
+            Assert.Equal("None", item.SubItems[3].Text);
 
             Open(f, 4, 130);
             KeyPressEventArgs space = new KeyPressEventArgs(' ');
