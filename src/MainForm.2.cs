@@ -60,7 +60,7 @@ namespace UV518
                 {
                     ClearSingleCH(j); ClearRow(j);
                 }
-                for (int i = 0; i < 16; i++)
+                for (int i = 0; i < 19; i++)
                 {
                     for (int j = 0; j < 15; j++)
                         bufAll[36208 + i * 16 + j] = 0xff;
@@ -760,8 +760,9 @@ namespace UV518
             fileDlg.Filter = "Untitled(*.updat)|*.updat";
             if (fileDlg.ShowDialog() == DialogResult.OK)
             {
-                FileStream f = new FileStream(fileDlg.FileName, FileMode.Open);
-                f.Read(bufAll, 0, bufAll.Length);
+                FileStream f = new FileStream(fileDlg.FileName, FileMode.Open, FileAccess.Read);
+                int count = f.Read(bufAll, 0, bufAll.Length);
+                for (int i = count; i < bufAll.Length; i++) bufAll[i] = 0xff;
                 SetPanel(true);
                 f.Close();
                 f.Dispose();

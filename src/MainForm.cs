@@ -120,9 +120,11 @@ namespace UV518
                 if (!IsRegeditItemExist("software", name))
                 {
                     aimdir = loca.CreateSubKey("software\\" + name);
+                    aimdir.Close();
                 }
                 Microsoft.Win32.RegistryKey aimdir1 = loca.OpenSubKey("software\\" + name, true);
                 aimdir1.SetValue(name, value);
+                aimdir1.Close();
             }
             catch (Exception e)
             {
@@ -143,11 +145,11 @@ namespace UV518
             {
                 if (keyName.Equals(value, StringComparison.OrdinalIgnoreCase))
                 {
-                    delSubKey.Close();
+                    aimdir.Close();
                     return true;
                 }
             }
-            delSubKey.Close();
+            aimdir.Close();
             return false;
         }
         /// <summary>
@@ -165,6 +167,7 @@ namespace UV518
                 Microsoft.Win32.RegistryKey loca = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("software\\" + name, true);
                 // 存在读出原来内容
                 string returnValue = loca.GetValue(name).ToString();
+                loca.Close();
                 return returnValue;
             }
             catch (Exception e)
@@ -212,9 +215,12 @@ namespace UV518
                     ct = (a[i] & 0x0f);
                     ct <<= 8;
                     i++;
-                    if (i < lenth) ct += a[i];
+                    if (i < lenth)
+                    {
+                        ct += a[i];
+                        tmpstr += HzChar.bufHz[ct];
+                    }
                     else tmpstr += " ";
-                    tmpstr += HzChar.bufHz[ct];
                 }
                 else
                 {
