@@ -22,7 +22,7 @@ namespace UV518
             
             // Stored under this value name so the language can be restored at the next start. The
             // value is saved before the interface is relabelled.
-            SaveRenewWaysToRegistry("UV2520 Language", Language.ToString());
+            SaveToRegistry(LanguageKey, Language.ToString());
 
             this.Text = "RT-20M 对讲机写频软件";
             mbtnFile.Text = "文件(F)";
@@ -450,7 +450,7 @@ namespace UV518
         {
             Language = 1;
             
-            SaveRenewWaysToRegistry(LanguageKey, Language.ToString());
+            SaveToRegistry(LanguageKey, Language.ToString());
 
             this.Text = "Two-way radio programming tool";
             mbtnFile.Text = "File(F)";

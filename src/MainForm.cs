@@ -111,20 +111,18 @@ namespace UV518
         /// The key is created first when missing. Any failure, such as missing rights to write
         /// under LocalMachine, is shown in a message box instead of being thrown.
         /// </summary>
-        public void SaveRenewWaysToRegistry(string name, string value) //保存
+        public void SaveToRegistry(string name, string value) //保存
         {
             try
             {  
-                Microsoft.Win32.RegistryKey loca = Microsoft.Win32.Registry.LocalMachine;
-                Microsoft.Win32.RegistryKey aimdir;
+                Microsoft.Win32.RegistryKey localMachine = Microsoft.Win32.Registry.LocalMachine;
                 if (!IsRegeditItemExist("software", name))
                 {
-                    aimdir = loca.CreateSubKey("software\\" + name);
-                    aimdir.Close();
+                    localMachine.CreateSubKey("software\\" + name).Close();
                 }
-                Microsoft.Win32.RegistryKey aimdir1 = loca.OpenSubKey("software\\" + name, true);
-                aimdir1.SetValue(name, value);
-                aimdir1.Close();
+                Microsoft.Win32.RegistryKey key = localMachine.OpenSubKey("software\\" + name, true);
+                key.SetValue(name, value);
+                key.Close();
             }
             catch (Exception e)
             {
@@ -132,24 +130,21 @@ namespace UV518
             }
         }
         /// <summary>
-        /// True when HKLM\&lt;subKey&gt; has a direct child key whose name equals the value,
+        /// True when HKLM\&lt;subKey&gt; has a direct child key called &lt;name&gt;,
         /// ignoring case as the registry does.
         /// </summary>
-        private bool IsRegeditItemExist(string subKey, string value)
+        private bool IsRegeditItemExist(string subKey, string name)
         {
-            string[] subkeyName;
-            Microsoft.Win32.RegistryKey delSubKey = Microsoft.Win32.Registry.LocalMachine;
-            Microsoft.Win32.RegistryKey aimdir = delSubKey.OpenSubKey(subKey);
-            subkeyName = aimdir.GetSubKeyNames();
-            foreach (string keyName in subkeyName)
+            Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subKey);
+            foreach (string keyName in key.GetSubKeyNames())
             {
-                if (keyName.Equals(value, StringComparison.OrdinalIgnoreCase))
+                if (keyName.Equals(name, StringComparison.OrdinalIgnoreCase))
                 {
-                    aimdir.Close();
+                    key.Close();
                     return true;
                 }
             }
-            aimdir.Close();
+            key.Close();
             return false;
         }
         /// <summary>
@@ -164,10 +159,10 @@ namespace UV518
                 {
                     return string.Empty;
                 }
-                Microsoft.Win32.RegistryKey loca = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("software\\" + name, true);
+                Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("software\\" + name, true);
                 // 存在读出原来内容
-                string returnValue = loca.GetValue(name).ToString();
-                loca.Close();
+                string returnValue = key.GetValue(name).ToString();
+                key.Close();
                 return returnValue;
             }
             catch (Exception e)
