@@ -84,7 +84,7 @@ namespace UV518
                     disbuf[i] = bufAll[0 + i];
                 txtStart.Text = GetString(disbuf, 32);
 
-                #region SetSetPanelDTMF
+                #region DTMF
                 int len;
                 byte[] dtmfBuf = new byte[14];
 

@@ -29,7 +29,7 @@ namespace UV518
         public string[] Encrypt = { "无", "1", "2", "3", "None", "1", "2", "3" };
         public string[] DcsStandard = { "无", "类型1", "类型2", "None", "Type 1", "Type 2" };
         public string[] DCS_NO = new string[512];
-        public OSInfo GetOS = new OSInfo();
+        public OSInfo OS = new OSInfo();
         public ReadForm FormRead;
         public WriteForm FormWrite;
         // 0x30-0x5F: the settings of a new file
@@ -195,14 +195,14 @@ namespace UV518
         }
 
         // 从BUF返回字符串
-        public string GetString(byte[] a, int lenth)            // 获得字符串
+        public string GetString(byte[] a, int length)            // 获得字符串
         {
             // Decodes a name buffer. A byte whose high nibble is 0xF starts a two-byte character:
             // its low nibble and the next byte form a 12-bit index into HzChar.bufHz. Example:
             // 0xF1 0x05 gives index 0x105. Any other byte is read as a single ASCII character.
             string tmpstr = "";
             int ct = 0;
-            for (int i = 0; i < lenth; i++)
+            for (int i = 0; i < length; i++)
             {
                 if ((a[i] & 0xf0) == 0xf0)
                 {
@@ -210,7 +210,7 @@ namespace UV518
                     ct = (a[i] & 0x0f);
                     ct <<= 8;
                     i++;
-                    if (i < lenth)
+                    if (i < length)
                     {
                         ct += a[i];
                         tmpstr += HzChar.bufHz[ct];
@@ -837,7 +837,7 @@ namespace UV518
             int offset = Channelno - Topchannelno;
             int tmp = 0;
 
-            switch (this.GetOS.OSstm)
+            switch (this.OS.Name)
             {
                 case "WindowsXP": tmp = 20; break;
 

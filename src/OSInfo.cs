@@ -4,15 +4,15 @@ namespace UV518
 {
     public class OSInfo
     {
-        public string OSstm;
+        public string Name;
 
         public OSInfo()
         {
             OperatingSystem os = Environment.OSVersion;
             if (os.Platform == PlatformID.Win32NT && os.Version.Major == 5 && os.Version.Minor == 1)
-                OSstm = "WindowsXP";
+                Name = "WindowsXP";
             else
-                OSstm = os.Platform.ToString() + " " + os.Version.ToString();
+                Name = os.Platform.ToString() + " " + os.Version.ToString();
         }
     }
 }
