@@ -222,12 +222,12 @@ namespace UV518
                 txtWakeup.Text = GetString(dtmfBuf, len);
 
 
-                cboxSendDelay.SelectedIndex = (int)bufdtmf[0];
-                cboxSendInterval.SelectedIndex = (int)bufdtmf[1];
-                cboxSendMode.SelectedIndex = (int)bufdtmf[2];
-                cboxSendSelect.SelectedIndex = (int)bufdtmf[3];
-                cboxDTMFDis.SelectedIndex = (int)bufdtmf[4];
-                cboxSendDuration.SelectedIndex = (int)bufdtmf[7];
+                cboxSendDelay.SelectedIndex = bufdtmf[0];
+                cboxSendInterval.SelectedIndex = bufdtmf[1];
+                cboxSendMode.SelectedIndex = bufdtmf[2];
+                cboxSendSelect.SelectedIndex = bufdtmf[3];
+                cboxDTMFDis.SelectedIndex = bufdtmf[4];
+                cboxSendDuration.SelectedIndex = bufdtmf[7];
                 if (bufdtmf[5]>127) 
                     numDTMFGain.Value = 64; 
                 else 
@@ -241,83 +241,83 @@ namespace UV518
                 chboxDSP.CheckState = ((buf[0] >> 7) & 0x01) == 0 ? CheckState.Unchecked : CheckState.Checked;
                 chboxDST.CheckState = ((buf[0] >> 6) & 0x01) == 0 ? CheckState.Unchecked : CheckState.Checked;
                 chboxStartTone.CheckState = ((buf[0] >> 5) & 0x01) == 0 ? CheckState.Unchecked : CheckState.Checked;
-                cboxVoice.SelectedIndex = (int)((buf[0] >> 4) & 0x01);
-                cboxBeep.SelectedIndex = (int)((buf[0] >> 3) & 0x01);
+                cboxVoice.SelectedIndex = (buf[0] >> 4) & 0x01;
+                cboxBeep.SelectedIndex = (buf[0] >> 3) & 0x01;
 
-                cboxRoger.SelectedIndex = (int)(buf[0] & 0x07);
+                cboxRoger.SelectedIndex = buf[0] & 0x07;
                 
-                cboxCHName.SelectedIndex = (int)((buf[1] >> 7) & 0x01);
-                cboxTXPRI.SelectedIndex = (int)((buf[1] >> 6) & 0x01);
-                cboxNR.SelectedIndex = (int)((buf[1] >> 5) & 0x01);
-                cboxDualStandby.SelectedIndex = (int)((buf[1] >> 4) & 0x01);
-                cboxFreqStep.SelectedIndex = (int)(buf[1] & 0x0f);
+                cboxCHName.SelectedIndex = (buf[1] >> 7) & 0x01;
+                cboxTXPRI.SelectedIndex = (buf[1] >> 6) & 0x01;
+                cboxNR.SelectedIndex = (buf[1] >> 5) & 0x01;
+                cboxDualStandby.SelectedIndex = (buf[1] >> 4) & 0x01;
+                cboxFreqStep.SelectedIndex = buf[1] & 0x0f;
 
-                cboxSQ.SelectedIndex = (int)((buf[2] >> 4) & 0x0f);
+                cboxSQ.SelectedIndex = (buf[2] >> 4) & 0x0f;
                 tmp = (buf[2] >> 2) & 0x03;
                 if (tmp > 2) tmp = 0;
-                cboxTR.SelectedIndex = (int)(tmp);
-                cboxGPS.SelectedIndex = (int)((buf[2] >> 1) & 0x01);
-                cboxBluetooth.SelectedIndex = (int)(buf[2] & 0x01);
+                cboxTR.SelectedIndex = tmp;
+                cboxGPS.SelectedIndex = (buf[2] >> 1) & 0x01;
+                cboxBluetooth.SelectedIndex = buf[2] & 0x01;
                 tmp = buf[3];
                 if (tmp > 42)
                     tmp = 0; 
                     
-                cboxLight.SelectedIndex = (int)(tmp);
+                cboxLight.SelectedIndex = tmp;
 
                 tmp = buf[4];
                 if (tmp > 42) tmp = 0; 
-                cboxTLock.SelectedIndex = (int)(tmp);
+                cboxTLock.SelectedIndex = tmp;
 
                 tmp = buf[5];
                 if (tmp > 42) tmp = 0; 
-                cboxTOT.SelectedIndex = (int)(tmp);
+                cboxTOT.SelectedIndex = tmp;
 
-                cboxVOXLevel.SelectedIndex = (int)((buf[6] >> 4) & 0x0f);
-                cboxVOXDelay.SelectedIndex = (int)(buf[6] & 0x0f);
+                cboxVOXLevel.SelectedIndex = (buf[6] >> 4) & 0x0f;
+                cboxVOXDelay.SelectedIndex = buf[6] & 0x0f;
 
                 tmp = buf[8];
                 tmp <<= 8;
                 tmp += buf[7];
-                numToneFreq.Value = (decimal)tmp;
+                numToneFreq.Value = tmp;
 
                 if (buf[9] > 0) cboxModeA.SelectedIndex = 1;
                 else cboxModeA.SelectedIndex = 0;
                 if (buf[10] > 0) cboxModeB.SelectedIndex = 1;
                 else cboxModeB.SelectedIndex = 0;
-                cboxAPOOnOff.SelectedIndex = (int)((buf[11] >> 7) & 0x01);
-                cboxRange.SelectedIndex = (int)((buf[11] >> 5) & 0x01);
-                cboxNOAA.SelectedIndex = (int)((buf[11] >> 3) & 0x01);
-                cboxDualDisplay.SelectedIndex = (int)((buf[11] >> 2) & 0x01);
+                cboxAPOOnOff.SelectedIndex = (buf[11] >> 7) & 0x01;
+                cboxRange.SelectedIndex = (buf[11] >> 5) & 0x01;
+                cboxNOAA.SelectedIndex = (buf[11] >> 3) & 0x01;
+                cboxDualDisplay.SelectedIndex = (buf[11] >> 2) & 0x01;
 
                 tmp = buf[13];
                 tmp <<= 8;
                 tmp += buf[12];
                 tmp += 1;
-                numRangeA.Value = (decimal)(tmp);  
+                numRangeA.Value = tmp;  
 
                 tmp = buf[15];
                 tmp <<= 8;
                 tmp += buf[14];
                 tmp += 1;
-                numRangeB.Value = (decimal)(tmp);
+                numRangeB.Value = tmp;
 
-                cboxTestMode.SelectedIndex = (int)((buf[16] >> 7) & 0x01);
-                cboxTail.SelectedIndex = (int)((buf[16] >> 6) & 0x01);
-                cboxVOX.SelectedIndex = (int)((buf[16] >> 5) & 0x01);
-                cboxLock.SelectedIndex = (int)((buf[16] >> 4) & 0x01);
-                cboxRXRecord.SelectedIndex = (int)((buf[16] >> 3) & 0x01);
+                cboxTestMode.SelectedIndex = (buf[16] >> 7) & 0x01;
+                cboxTail.SelectedIndex = (buf[16] >> 6) & 0x01;
+                cboxVOX.SelectedIndex = (buf[16] >> 5) & 0x01;
+                cboxLock.SelectedIndex = (buf[16] >> 4) & 0x01;
+                cboxRXRecord.SelectedIndex = (buf[16] >> 3) & 0x01;
               
-                cboxTXRecord.SelectedIndex = (int)((buf[16] >> 2) & 0x01);
-                cboxDetBand.SelectedIndex = (int)(buf[16] & 0x03);
+                cboxTXRecord.SelectedIndex = (buf[16] >> 2) & 0x01;
+                cboxDetBand.SelectedIndex = buf[16] & 0x03;
                 
-                 cboxScanDIR.SelectedIndex = (int)((buf[17] >> 7) & 0x01);
-                cboxScanMode.SelectedIndex = (int)((buf[17] >> 5) & 0x03);
-               cboxScanCH.SelectedIndex = (int)((buf[17] >> 3) & 0x01);
+                 cboxScanDIR.SelectedIndex = (buf[17] >> 7) & 0x01;
+                cboxScanMode.SelectedIndex = (buf[17] >> 5) & 0x03;
+               cboxScanCH.SelectedIndex = (buf[17] >> 3) & 0x01;
 
-               cboxScanTimer.SelectedIndex = (int)(buf[17] & 0x03);
+               cboxScanTimer.SelectedIndex = buf[17] & 0x03;
 
                cboxAMFM.SelectedIndex = 0;
-               if ((int)((buf[18] >> 2) & 0x03) != 0 ) cboxRadioMode.SelectedIndex = (int)(1);
+               if (((buf[18] >> 2) & 0x03) != 0 ) cboxRadioMode.SelectedIndex = 1;
                else cboxRadioMode.SelectedIndex = 0;
 
                 tmp = buf[22];
@@ -325,17 +325,17 @@ namespace UV518
                 tmp <<= 8; tmp += buf[20];
                 tmp <<= 8; tmp += buf[19];
 
-                numGPSBaudrate.Value = (decimal)tmp;
+                numGPSBaudrate.Value = tmp;
 
-                cboxUTC.SelectedIndex = ((int)(buf[23]));
-                numX.Value = (decimal)(buf[24]);
-                numY.Value = (decimal)(buf[25]);
-                cboxFS1L.SelectedIndex = ((int)(buf[26]));
-                cboxFS1S.SelectedIndex = ((int)(buf[27]));
-                cboxFS2L.SelectedIndex = ((int)(buf[28]));
-                cboxFS2S.SelectedIndex = ((int)(buf[29]));
-                cboxFS3L.SelectedIndex = ((int)(buf[30]));
-                cboxFS3S.SelectedIndex = ((int)(buf[31]));
+                cboxUTC.SelectedIndex = buf[23];
+                numX.Value = buf[24];
+                numY.Value = buf[25];
+                cboxFS1L.SelectedIndex = buf[26];
+                cboxFS1S.SelectedIndex = buf[27];
+                cboxFS2L.SelectedIndex = buf[28];
+                cboxFS2S.SelectedIndex = buf[29];
+                cboxFS3L.SelectedIndex = buf[30];
+                cboxFS3S.SelectedIndex = buf[31];
 
                 CH174.CheckState =  buf[36] == 0x00 ? CheckState.Checked : CheckState.Unchecked;
                 CH240.CheckState =  buf[37] == 0x00 ? CheckState.Checked : CheckState.Unchecked;
@@ -344,46 +344,46 @@ namespace UV518
 
                 tmp = bufqch[1];
                 tmp <<= 8; tmp += bufqch[0]; tmp++;
-                if (tmp > 999) tmp = 1; numQCH2.Value = (decimal)(tmp);
+                if (tmp > 999) tmp = 1; numQCH2.Value = tmp;
 
                 tmp = bufqch[3];
                 tmp <<= 8; tmp += bufqch[2]; tmp++;
-                if (tmp > 999) tmp = 1; numQCH1.Value = (decimal)(tmp);
+                if (tmp > 999) tmp = 1; numQCH1.Value = tmp;
 
                 tmp = bufqch[5];
                 tmp <<= 8; tmp += bufqch[4]; tmp++;
-                if (tmp > 999) tmp = 1; numQCH4.Value = (decimal)(tmp);
+                if (tmp > 999) tmp = 1; numQCH4.Value = tmp;
 
                 tmp = bufqch[7];
                 tmp <<= 8; tmp += bufqch[6]; tmp++;
-                if (tmp > 999) tmp = 1; numQCH3.Value = (decimal)(tmp);
+                if (tmp > 999) tmp = 1; numQCH3.Value = tmp;
 
                 tmp = bufqch[9];
                 tmp <<= 8; tmp += bufqch[8]; tmp++;
-                if (tmp > 999) tmp = 1; numQCH6.Value = (decimal)(tmp);
+                if (tmp > 999) tmp = 1; numQCH6.Value = tmp;
 
                 tmp = bufqch[11];
                 tmp <<= 8; tmp += bufqch[10]; tmp++;
-                if (tmp > 999) tmp = 1; numQCH5.Value = (decimal)(tmp);
+                if (tmp > 999) tmp = 1; numQCH5.Value = tmp;
 
                 tmp = bufqch[13]; tmp <<= 8; tmp += bufqch[12]; 
-                if (tmp > 9999) tmp = 0; numHour.Value = (decimal)(tmp);
+                if (tmp > 9999) tmp = 0; numHour.Value = tmp;
                 if (bufqch[14] > 99)
                     numMinute.Value = 0;
                 else
-                    numMinute.Value = (decimal)bufqch[14];
+                    numMinute.Value = bufqch[14];
                 if (bufqch[15] > 99)
                     numSecond.Value = 0;
                 else
-                    numSecond.Value = (decimal)bufqch[15];
-                cboxStepFM.SelectedIndex = ((int)bufqch[16]);
+                    numSecond.Value = bufqch[15];
+                cboxStepFM.SelectedIndex = bufqch[16];
                 tmp = bufqch[18]; tmp <<= 8; tmp += bufqch[17]; numFMFreq.Value = (decimal)tmp / 10;
-                cboxStepLW.SelectedIndex = ((int)bufqch[19]);
-                tmp = bufqch[21]; tmp <<= 8; tmp += bufqch[20]; numLWFreq.Value = (decimal)(tmp);
-                cboxStepMW.SelectedIndex = ((int)bufqch[22]);
-                tmp = bufqch[24]; tmp <<= 8; tmp += bufqch[23]; numMWFreq.Value = (decimal)(tmp);
-                cboxStepSW.SelectedIndex = ((int)bufqch[25]);
-                tmp = bufqch[27]; tmp <<= 8; tmp += bufqch[26]; numSWFreq.Value = (decimal)(tmp);
+                cboxStepLW.SelectedIndex = bufqch[19];
+                tmp = bufqch[21]; tmp <<= 8; tmp += bufqch[20]; numLWFreq.Value = tmp;
+                cboxStepMW.SelectedIndex = bufqch[22];
+                tmp = bufqch[24]; tmp <<= 8; tmp += bufqch[23]; numMWFreq.Value = tmp;
+                cboxStepSW.SelectedIndex = bufqch[25];
+                tmp = bufqch[27]; tmp <<= 8; tmp += bufqch[26]; numSWFreq.Value = tmp;
 
 
                 for (int i = 0; i < 1001; i++)
@@ -448,19 +448,19 @@ namespace UV518
                     buf[1] = bufAll[4096 + chno * 32 + 10];
                     listChannel.Items[chno].SubItems[5].Text = SetSubaudio(buf);
                 tmp = (bufAll[4096 + chno * 32 + 16] >> 6) & 0x01;
-                listChannel.Items[chno].SubItems[6].Text = cboxPower.Items[(int)tmp].ToString();
+                listChannel.Items[chno].SubItems[6].Text = cboxPower.Items[tmp].ToString();
                 tmp = (bufAll[4096 + chno * 32 + 16] >> 7) & 0x01;
-                listChannel.Items[chno].SubItems[8].Text = cboxBand.Items[(int)tmp].ToString();
+                listChannel.Items[chno].SubItems[8].Text = cboxBand.Items[tmp].ToString();
                 tmp = (bufAll[4096 + chno * 32 + 16] >> 5) & 0x01;
-                listChannel.Items[chno].SubItems[9].Text = cboxScan.Items[(int)tmp].ToString();
+                listChannel.Items[chno].SubItems[9].Text = cboxScan.Items[tmp].ToString();
                 tmp = (bufAll[4096 + chno * 32 + 15] >> 6) & 0x03;
-                listChannel.Items[chno].SubItems[10].Text = cboxHopping.Items[(int)tmp].ToString();
+                listChannel.Items[chno].SubItems[10].Text = cboxHopping.Items[tmp].ToString();
                 tmp = (bufAll[4096 + chno * 32 + 15] >> 4) & 0x03;
-                if (tmp == 2) listChannel.Items[chno].SubItems[11].Text = cboxDcsInput.Items[(int)1].ToString();
-                else if (tmp == 3) listChannel.Items[chno].SubItems[11].Text = cboxDcsInput.Items[(int)2].ToString();
-                else listChannel.Items[chno].SubItems[11].Text = cboxDcsInput.Items[(int)0].ToString();
+                if (tmp == 2) listChannel.Items[chno].SubItems[11].Text = cboxDcsInput.Items[1].ToString();
+                else if (tmp == 3) listChannel.Items[chno].SubItems[11].Text = cboxDcsInput.Items[2].ToString();
+                else listChannel.Items[chno].SubItems[11].Text = cboxDcsInput.Items[0].ToString();
                 tmp = (bufAll[4096 + chno * 32 + 16] >> 3) & 0x03;
-                listChannel.Items[chno].SubItems[7].Text = cboxTxLimit.Items[(int)tmp].ToString();
+                listChannel.Items[chno].SubItems[7].Text = cboxTxLimit.Items[tmp].ToString();
                 tmp = bufAll[4096 + chno * 32 + 14];
                 tmp <<= 8;
                 tmp += bufAll[4096 + chno * 32 + 13];
@@ -470,7 +470,7 @@ namespace UV518
                 tmp = bufAll[4096 + chno * 32 + 18];
                 if (tmp > 8)
                     tmp = 0;
-                listChannel.Items[chno].SubItems[13].Text = cboxScramble.Items[(int)tmp].ToString();
+                listChannel.Items[chno].SubItems[13].Text = cboxScramble.Items[tmp].ToString();
                 byte[] namebuf = new byte[10];
                 for (int i = 0; i < 10; i++)
                     namebuf[i] = bufAll[4096 + chno * 32 + 22 + i];
@@ -686,7 +686,7 @@ namespace UV518
             if (txtOld.Text != "") newStr = DesClass.DESEncrypt(txtOld.Text, "KEY-HERE");
             else newStr = "";
             for (int i = 0; i < newStr.Length; i++) bufOldPassWord[i] = (byte)newStr[i];
-            for (int i = newStr.Length; i < 16; i++) bufOldPassWord[i] = (byte)0xff;
+            for (int i = newStr.Length; i < 16; i++) bufOldPassWord[i] = 0xff;
         }
 
         private void txtID_TextChanged(object sender, EventArgs e)
@@ -904,8 +904,7 @@ namespace UV518
 
         private void timer1_Tick(object sender, EventArgs e)
         {
-            string timeStr = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.DateTimeFormatInfo.InvariantInfo);
-            labDate.Text = timeStr;
+            labDate.Text = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.DateTimeFormatInfo.InvariantInfo);
         }
 
         private void listChannel_MouseCaptureChanged(object sender, EventArgs e)

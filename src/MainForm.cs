@@ -632,7 +632,7 @@ namespace UV518
 
                         }
                     }
-                    if (Convert.ToInt64(tmpval)<13600000)
+                    if (tmpval<13600000)
                         bufAll[0x1000 + i * 32 + 0x10] |= 0x04; 
                     else
                         bufAll[0x1000 + i * 32 + 0x10] &= 0xfb;
@@ -865,47 +865,39 @@ namespace UV518
         /// </summary>
         public string SubaudioToList(string s)
         {
-            string tmpstr;
             if (s[0] == 'D')
             {
-                tmpstr = s;
-                return tmpstr;
+                return s;
             }
             if (s.Length == 2)
             {
-                tmpstr = s + ".0";
-                return tmpstr;
+                return s + ".0";
             }
             else if (s.Length == 3)
             {
                 if (s[2] == '.')
                 {
-                    tmpstr = s + "0";
-                    return tmpstr;
+                    return s + "0";
                 }
                 else
                 {
-                    tmpstr = s + ".0";
-                    return tmpstr;
+                    return s + ".0";
                 }
             }
             else if (s.Length == 4)
             {
                 if (s[3] == '.')
                 {
-                    tmpstr = s + "0";
-                    return tmpstr;
+                    return s + "0";
                 }
                 else
                 {
-                    tmpstr = s;
-                    return tmpstr;
+                    return s;
                 }
             }
             else
             {
-                tmpstr = s;
-                return tmpstr;
+                return s;
             }
         }
         /// <summary>
