@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using Microsoft.Win32;
-using UV518.Properties;
 
 namespace UV518
 {

@@ -1,3 +1,0 @@
-namespace UV518.Properties
-{
-}
